@@ -204,6 +204,22 @@ namespace CKRGETYM
         }
 
         /// <summary>
+        ///  グリッドダブルクリックイベント
+        /// </summary>
+        private void xdgdDialog_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            try
+            {
+                // Chooses the active row as the OK button does.
+                SetGridDataValue();
+            }
+            catch (Exception ex)
+            {
+                CkrMessage.ShowErrorMessage(ex, "");
+            }
+        }
+
+        /// <summary>
         ///  キャンセルボタン押下イベント
         /// </summary>
         private void ckrSelectDialogButton_OnCancelClick(object sender, RoutedEventArgs e)
