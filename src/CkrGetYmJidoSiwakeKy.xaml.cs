@@ -154,9 +154,9 @@ namespace CKRGETYM
                 {
                     CkrMessage.ShowInfomation("初期処理に失敗しました。");
 
-                    // Setting DialogResult here runs before ShowDialog has been called; the error
-                    // message is shown either way.
-                    DialogResult = false;
+                    // DialogResult may be set only once ShowDialog shows the window, so the dialog
+                    // closes as cancelled when it is loaded.
+                    Loaded += (sender, e) => DialogResult = false;
                 }
 
                 // Stored after binding so that SelectRecord, which runs on ContentRendered once
@@ -251,8 +251,11 @@ namespace CKRGETYM
             {
                 //抽出した個々都のデータを取得する
                 IsShoriMonth = CkrFunc.CnvCInt(DR.Cells["ShoriMonth"].Value);
+                IsYm = CkrFunc.CnvCInt(DR.Cells["Ym"].Value);
                 IsFirstDay = CkrFunc.CnvCInt(DR.Cells["FirstDay"].Value);
                 IsLastDay = CkrFunc.CnvCInt(DR.Cells["LastDay"].Value);
+                IsDspFirstDay = CkrFunc.CnvCStr(DR.Cells["FirstDayDsp"].Value);
+                IsDspLastDay = CkrFunc.CnvCStr(DR.Cells["LastDayDsp"].Value);
 
                 // Year-begin mode is off and the control mode is KEIRI, so the display string
                 // follows accounting-month handling.
@@ -263,8 +266,7 @@ namespace CKRGETYM
                 int ShoriMonth = IsShoriMonth;
                 IsDspYm = CkrCmnFunc.GetKeiriShoriYM(IsYearBeginMode, enmShoriymCtrlMode, ref ShoriMonth);
                 IsShoriMonth = ShoriMonth;
-                // The "済" marker is returned as text; IsYm is never set by this dialog and keeps
-                // its previous value.
+                // The "済" marker is returned as text.
                 IsJidoSiwakeDsp = CkrFunc.CnvCStr(DR.Cells["JidoSiwakeDsp"].Value);
 
                 DialogResult = true;
