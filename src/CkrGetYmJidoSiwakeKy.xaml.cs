@@ -340,7 +340,7 @@ namespace CKRGETYM
                             var dt = CkrFunc.CnvDateToStr(DataSourceItems.Ym.ToString() + "01", "yyyyMMdd");
                             // Month 1, month 16 and January rows get the YMD-mode label from
                             // MakeShoriYmString; every other row gets the Y-mode label.
-                            if (DataSourceItems.ShoriMonth == 1 || DataSourceItems.ShoriMonth == 16 || dt.Month == 01)
+                            if (DataSourceItems.ShoriMonth == 1 || DataSourceItems.ShoriMonth == 16 || dt.Month == 1)
                             {
                                 DataSourceItems.YmDsp = CkrCmnFunc.MakeShoriYmString(DataSourceItems.ShoriMonth, CkrCmnFunc.ENM_MAKESHORIYM_MODE.YMD);
                             }
